@@ -30,6 +30,8 @@ public class SausageControl : MonoBehaviour
 		anchorGO=FindObjectOfType<SausageDirect>().gameObject;
 		anchorGO.transform.parent=tempRB5.transform;
 
+		// The launch speed of a fling.
+		speed=20;
 		// Compared with sqrMagnitude, so the speed limit is about 9.5.
 		sqrmaxSpeed=90;
 		maxAngularSpeed=300;
@@ -51,9 +53,8 @@ public class SausageControl : MonoBehaviour
 		{
 			if(transform.GetChild(i).GetComponent<Rigidbody2D>().velocity.sqrMagnitude>sqrmaxSpeed)
 			{
-				// Here 90 is used as a length and not a squared value, so any speed above about
-				// 9.5 is clamped to 90, which leaves it unchanged.
-				transform.GetChild(i).GetComponent<Rigidbody2D>().velocity=Vector2.ClampMagnitude(transform.GetChild(i).GetComponent<Rigidbody2D>().velocity,sqrmaxSpeed);
+				// Clamped to the square root of sqrmaxSpeed, so any speed above about 9.5 is cut to it.
+				transform.GetChild(i).GetComponent<Rigidbody2D>().velocity=Vector2.ClampMagnitude(transform.GetChild(i).GetComponent<Rigidbody2D>().velocity,Mathf.Sqrt(sqrmaxSpeed));
 			}
 			if(transform.GetChild(i).GetComponent<Rigidbody2D>().angularVelocity>maxAngularSpeed)
 			{
