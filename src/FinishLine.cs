@@ -51,8 +51,8 @@ public class FinishLine : MonoBehaviour
     public void CallShowAds()
     {
         //打开预插屏广告
-        AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc1.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = jc1.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("show_Inter_Ad");
     }
 

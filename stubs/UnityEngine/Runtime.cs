@@ -124,11 +124,12 @@ namespace UnityEngine
 
     // The Android activity and its ad SDK: calls are only logged; nothing is shown and nothing
     // calls back on its own.
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         protected string className;
         public AndroidJavaObject(string className) { this.className = className; }
         public void Call(string methodName, params object[] args) { Debug.Log("Android: " + className + "." + methodName + "(" + string.Join(", ", args) + ")"); }
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
