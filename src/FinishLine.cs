@@ -27,9 +27,9 @@ public class FinishLine : MonoBehaviour
             uiCanvas.levelComplete.SetActive(true);
 
             //Instantiate confetti particle effect, flying object smoke and two camera stuff-.-
-            GameObject obje = Instantiate(particleEffect);
-            obje.transform.position = new Vector3(transform.position.x-2, transform.position.y-4, transform.position.z);
-            obje.transform.eulerAngles = new Vector3(-45f, 90, 0f);
+            GameObject effect = Instantiate(particleEffect);
+            effect.transform.position = new Vector3(transform.position.x-2, transform.position.y-4, transform.position.z);
+            effect.transform.eulerAngles = new Vector3(-45f, 90, 0f);
             // Runs once here, so it moves the camera a single step toward part-3 plus a fixed 0.25
             // offset.
             camFollow.transform.position = Vector3.MoveTowards(camFollow.transform.position,new Vector3(sausageControl.tempRB3.transform.position.x,camFollow.transform.position.y,camFollow.transform.position.z),50.0f*Time.deltaTime)+ new Vector3(0.25f,0,0);
@@ -51,8 +51,8 @@ public class FinishLine : MonoBehaviour
     public void CallShowAds()
     {
         //打开预插屏广告
-        using AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        using AndroidJavaObject jo = jc1.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("show_Inter_Ad");
     }
 
