@@ -15,7 +15,7 @@ public class LevelComplete : MonoBehaviour
     /// <summary>
     /// Static, so the level counter stays the same across reloads of this screen.
     /// </summary>
-    private static int i;
+    private static int level;
     void Awake()
     {
         cHome = GameObject.Find("CHome");
@@ -39,7 +39,7 @@ public class LevelComplete : MonoBehaviour
         {
             videoReward.SetActive(false);
         }
-        i = PlayerPrefs.GetInt("level",0);
+        level = PlayerPrefs.GetInt("level",0);
         sausageControl = FindObjectOfType<SausageControl>();
         inGameScript = FindObjectOfType<InGame>();
         // Set from the menu's own Start, so Boundaries stops reloading once the level is won.
@@ -61,11 +61,10 @@ public class LevelComplete : MonoBehaviour
 
     void LoadingNextLevel()
     {
-        i ++;
-        PlayerPrefs.SetInt("level", i);  //游戏场景加载后的关卡
+        level++;
+        PlayerPrefs.SetInt("level", level);  //游戏场景加载后的关卡
         // Scenes are named 0 to 35; after 35 it wraps back to 0.
-        string a = ((int.Parse(SceneManager.GetActiveScene().name) + 1) % 36).ToString();
-        SceneManager.LoadScene(a);
+        SceneManager.LoadScene(((int.Parse(SceneManager.GetActiveScene().name) + 1) % 36).ToString());
         // Runs after LoadScene is requested, and the load finishes only at the end of the frame,
         // so this still reads the current scene name.
         PlayerPrefs.SetInt("lastlevel", int.Parse(SceneManager.GetActiveScene().name) + 1);  //游戏场景加载后的关卡+1 是在退出时记录数值使用
