@@ -77,10 +77,10 @@ public class SausageControl : MonoBehaviour
 		attachedGO.GetComponent<Rigidbody2D>().bodyType=RigidbodyType2D.Dynamic;
 		// Turns the holder–part collision back on after a short delay, so the part can pull clear
 		// first.
-		Invoke("IgnoreAllCollisionWithSausage",0.02f);
+		Invoke("RestoreCollisionWithHolder",0.02f);
 	}
 
-	void IgnoreAllCollisionWithSausage()
+	void RestoreCollisionWithHolder()
 	{
 		Physics2D.IgnoreCollision(holderGO.GetComponent<Collider2D>(),attachedGO.GetComponent<Collider2D>(),false);
 	}
