@@ -6,7 +6,7 @@ public class RopeController : MonoBehaviour
 	public Transform[] RopeColliders;
 	public LineRenderer line;
 	public Rigidbody2D RopeParent;
-	public Vector2 dropeRopeTimeMin=new Vector3(1f,2f);
+	public Vector2 dropeRopeTimeMin=new Vector2(1f,2f);
 	public bool isRopeInBowl;
 
 	public void ResetPlayer()
