@@ -37,9 +37,8 @@ public class SausageDirect : MonoBehaviour
 			desiredpos=Camera.main.ScreenToWorldPoint(desiredpos);
 
 			gameObject.GetComponentInChildren<SpriteRenderer>().enabled=true;
-			Vector3 offset=desiredpos-touchpos;
 
-			transform.LookAt(new Vector3(desiredpos.x,desiredpos.y,desiredpos.z));
+			transform.LookAt(desiredpos);
 			// Turns the LookAt result to face the drag direction in 2D.
 			transform.rotation*=Quaternion.Euler(new Vector3(0f,-90f,-90f));
 
